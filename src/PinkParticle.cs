@@ -11,6 +11,7 @@ public class PinkBack : MonoBehaviour {
 
 	public void FadeIn(float time)
 	{
+		StopAllCoroutines();
 		StartCoroutine(fadeIn(time));
 	}
 	
@@ -28,6 +29,7 @@ public class PinkBack : MonoBehaviour {
 	
 	public void FadeOut(float time)
 	{
+		StopAllCoroutines();
 		StartCoroutine(fadeOut(time));
 	}
 	
@@ -64,6 +66,7 @@ public class PinkParticleManager : MonoBehaviour,IAdvCustomSaveDataIO {
 		FindObjectOfType<PinkBack>().FadeIn(time);
 		GetComponent<ParticleSystem>().Play();
 		GetComponentInChildren<ParticleSystem>().Play();
+		StopAllCoroutines();
 		// With time 0 the loop is skipped and the full tint is set at once, so FadeIn(0) and
 		// FadeOut(0) switch instantly.
 		StartCoroutine(fadeIn(time));
@@ -93,6 +96,7 @@ public class PinkParticleManager : MonoBehaviour,IAdvCustomSaveDataIO {
 		GetComponent<ParticleSystem>().Clear();
 		GetComponentInChildren<ParticleSystem>().Stop();
 		GetComponentInChildren<ParticleSystem>().Clear();
+		StopAllCoroutines();
 		StartCoroutine(fadeOut(time));
 	}
 

@@ -99,9 +99,15 @@ public class GameTests
 		pink.OnWrite(new BinaryWriter(save));
 		pink.OnClear();
 		Assert.False(particles.isPlaying);
+		Steps(8);
+		Assert.Equal(0, back.color.a + Tint());
+		pink.FadeIn(0);
+		pink.FadeOut(1);
+		Steps(1);
 		pink.OnRead(new BinaryReader(new MemoryStream(save.ToArray())));
 		Assert.True(particles.isPlaying);
-		Assert.Equal(1, back.color.a);
+		Steps(8);
+		Assert.Equal(1.5f, back.color.a + Tint());
 
 		pink.OnClear();
 		MemoryStream other = new MemoryStream();

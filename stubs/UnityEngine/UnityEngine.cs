@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Frame
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
-		static Dictionary<IEnumerator, float> routines = new Dictionary<IEnumerator, float>();
+		internal static Dictionary<IEnumerator, float> routines = new Dictionary<IEnumerator, float>();
 		static float time;
 
 		public static void Reset()
@@ -115,9 +115,18 @@ namespace UnityEngine
 			}
 		}
 
+		List<IEnumerator> routines = new List<IEnumerator>();
+
 		public void StartCoroutine(IEnumerator routine)
 		{
+			routines.Add(routine);
 			Frame.Run(routine);
+		}
+
+		public void StopAllCoroutines()
+		{
+			routines.ForEach(r => Frame.routines.Remove(r));
+			routines.Clear();
 		}
 	}
 
